@@ -37,8 +37,7 @@ public class LevelComplete : MonoBehaviour {
                     // it unchanged.
                     if (LevelController.LevelLoaded == PlayerPrefs.GetInt("EUnlockLevel"))
                     {
-                        LevelController.LevelLoaded = LevelController.LevelLoaded + 1;
-                        PlayerPrefs.SetInt("EUnlockLevel", LevelController.LevelLoaded);
+                        PlayerPrefs.SetInt("EUnlockLevel", LevelController.LevelLoaded + 1);
 
                     }
                     LevelController.LevelLoaded += 1;
@@ -55,8 +54,7 @@ public class LevelComplete : MonoBehaviour {
                     ADManager.ShowBannerStandard(8);
                     if (LevelController.LevelLoaded == PlayerPrefs.GetInt("UnlockLevel"))
                     {
-                        LevelController.LevelLoaded = LevelController.LevelLoaded + 1;
-                        PlayerPrefs.SetInt("UnlockLevel", LevelController.LevelLoaded);
+                        PlayerPrefs.SetInt("UnlockLevel", LevelController.LevelLoaded + 1);
 
                     }
                     LevelController.LevelLoaded += 1;

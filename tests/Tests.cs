@@ -91,6 +91,7 @@ public class Tests {
 		Assert.True(scene.Frozen);
 		Assert.Equal(stored, PlayerPrefs.GetInt(key));
 		Assert.Equal(unlocked, PlayerPrefs.GetInt(otherKey));
+		Assert.Equal(2, LevelController.LevelLoaded);
 	}
 
 	[Theory]
