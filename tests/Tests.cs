@@ -78,10 +78,10 @@ public class Tests {
 	}
 
 	[Theory]
-	[InlineData("E", "EUnlockLevel", "UnlockLevel", 1, 2)]
-	[InlineData("T", "UnlockLevel", "EUnlockLevel", 1, 2)]
-	[InlineData("E", "EUnlockLevel", "UnlockLevel", 2, 2)]
-	public void ParkingCompletesTheLevelOnceAndUnlocksTheNextOnlyFromTheHighest(string mode, string key, string otherKey, int unlocked, int stored) {
+	[InlineData("E", "EUnlockLevel", "UnlockLevel", 1)]
+	[InlineData("T", "UnlockLevel", "EUnlockLevel", 1)]
+	[InlineData("E", "EUnlockLevel", "UnlockLevel", 2)]
+	public void ParkingCompletesTheLevelOnceAndUnlocksTheNextOnlyFromTheHighest(string mode, string key, string otherKey, int unlocked) {
 		PlayerPrefs.SetInt(key, unlocked);
 		PlayerPrefs.SetInt(otherKey, unlocked);
 		var scene = Play(mode, 1);
@@ -89,7 +89,7 @@ public class Tests {
 		Send(scene.parking, "OnTriggerEnter", scene.vehicle);
 		Assert.True(scene.complete.activeSelf);
 		Assert.True(scene.Frozen);
-		Assert.Equal(stored, PlayerPrefs.GetInt(key));
+		Assert.Equal(2, PlayerPrefs.GetInt(key));
 		Assert.Equal(unlocked, PlayerPrefs.GetInt(otherKey));
 		Assert.Equal(2, LevelController.LevelLoaded);
 	}
