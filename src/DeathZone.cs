@@ -13,11 +13,11 @@ public class DeathZone : MonoBehaviour {
 	
 	}
 
-    public void OnTriggerEnter(Collider DZone)
+    public void OnTriggerEnter(Collider other)
     {
         // Only an object named exactly Player fails the level; making its Rigidbody kinematic
         // stops it behind the fail panel.
-        if (DZone.gameObject.name == "Player")
+        if (other.gameObject.name == "Player")
         {
             FPanel.gameObject.SetActive(true);
             Player.GetComponent<Rigidbody>().isKinematic = true;

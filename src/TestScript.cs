@@ -20,9 +20,9 @@ public class TestScript : MonoBehaviour
     // Update is called once per frame
     void Update() {
     }
-    void OnTriggerEnter(Collider objd) {
+    void OnTriggerEnter(Collider other) {
         if ((PlayerPrefs.GetString("Level") == "E")) {
-            if (objd.gameObject.name == "Player") {
+            if (other.gameObject.name == "Player") {
                 StartCoroutine(WaitToDestroy());
                 source.PlayOneShot(SoundToPlay);
                 Activekh.gameObject.SetActive(true);
